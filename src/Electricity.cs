@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Electricity : MonoBehaviour {
+    public GameObject electricShock;
+    public float timeBetweenShocks;
+    public float lengthOfShocks;
+
+    private BoxCollider2D col;
+
+    public Electricity() {
+    }
+
+    /// <summary>
+    /// Starts an endless cycle: off for timeBetweenShocks, then on for lengthOfShocks. Each phase
+    /// schedules the next one by method name.
+    /// </summary>
+    private void Start() {
+        this.col = base.GetComponent<BoxCollider2D>();
+        base.Invoke("StartShock", this.timeBetweenShocks);
+    }
+
+    private void StopShock() {
+        this.electricShock.SetActive(false);
+        this.col.enabled = false;
+        base.Invoke("StartShock", this.timeBetweenShocks);
+    }
+
+    private void StartShock() {
+        this.col.enabled = true;
+        this.electricShock.SetActive(true);
+        base.Invoke("StopShock", this.lengthOfShocks);
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class ElectricitySwitchable : MonoBehaviour {
+    public BoxCollider2D bc2d;
+
+    public GameObject Shock;
+
+    public ElectricitySwitchable() {
+    }
+
+    /// <summary>
+    /// Registers the handlers on the sibling Electric component. Electric.On or Off called before
+    /// this Start runs finds no handler.
+    /// </summary>
+    private void Start() {
+        base.GetComponent<Electric>().electricOn = new Electric.ElectricObjectOn(TurnOn);
+        base.GetComponent<Electric>().electricOff = new Electric.ElectricObjectOff(TurnOff);
+    }
+
+    public void TurnOn() {
+        this.bc2d.enabled = false;
+        this.Shock.SetActive(false);
+    }
+
+    public void TurnOff() {
+        this.bc2d.enabled = true;
+        this.Shock.SetActive(true);
+    }
+}

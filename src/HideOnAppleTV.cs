@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HideOnAppleTV : MonoBehaviour {
+    public HideOnAppleTV() {
+    }
+
+    private void Start() {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadingScene : MonoBehaviour
+{
+    AsyncOperation async;
+
+    void Start()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using DigitalRuby.FastLineRenderer;
+using UnityEngine;
+
+public class OutlineRenderer : MonoBehaviour 
+{
+}
