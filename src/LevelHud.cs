@@ -55,6 +55,7 @@ public class LevelHud : MonoBehaviour {
         star.GetComponent<StarUI> ().On ();
 
         this.starsCollected++;
+        SaveLoadController.savedLevels [GameController.Instance.CurrentLevel].tempScore = this.starsCollected;
     }
 
 	void Update () {

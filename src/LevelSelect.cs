@@ -36,6 +36,9 @@ public class LevelSelect : MonoBehaviour
 		totalStarText.text = "0/30";
 
 		int totalStars = 0;
+		foreach (Level savedLevel in SaveLoadController.savedLevels)
+			if (savedLevel.levelNumber / 10 == worldIndex)
+				totalStars += savedLevel.collectedStars;
 
 		totalStarText.text = totalStars + "/30";
 	}
