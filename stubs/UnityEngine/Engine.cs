@@ -211,6 +211,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             copy.transform.localPos = position ?? source.transform.position;
             copy.transform.localRot = rotation ?? source.transform.rotation;
+            Refresh(copy);
             Flush();
             return (T)map[original];
         }
