@@ -251,7 +251,7 @@ namespace UnityEngine
                 {
                     bool engineType = t.Assembly == engineAssembly;
                     if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     object value = f.GetValue(from);
                     if (value != null && !(value is Object) && !(value is IList) && !(value is string) && !value.GetType().IsValueType
                         && value.GetType().Assembly == engineAssembly) continue;
