@@ -9,7 +9,7 @@ public class FadeCanvas : MonoBehaviour
     public float fadeTime = 0.5f;
 
     /// <summary>
-    /// Raises the alpha to 1, one step per frame, and ends once the screen is covered.
+    /// Raises the alpha to 1 over fadeTime, a step each frame, and ends once the screen is covered.
     /// </summary>
     public IEnumerator FadeIn()
     {
@@ -17,7 +17,7 @@ public class FadeCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// Lowers the alpha to 0, one step per frame, and ends once the screen is uncovered.
+    /// Lowers the alpha to 0 over fadeTime, a step each frame, and ends once the screen is uncovered.
     /// </summary>
     public IEnumerator FadeOut()
     {
@@ -27,16 +27,12 @@ public class FadeCanvas : MonoBehaviour
     private IEnumerator Fade(float target)
     {
         CanvasGroup group = GetComponent<CanvasGroup>();
-        while (group.alpha != target)
+        float start = group.alpha;
+        for (float t = 0f; t < fadeTime; t += Time.deltaTime)
         {
-            float step = Time.deltaTime / fadeTime;
-            if (Mathf.Abs(target - group.alpha) <= step)
-            {
-                group.alpha = target;
-                yield break;
-            }
-            group.alpha += group.alpha < target ? step : -step;
+            group.alpha = Mathf.Lerp(start, target, t / fadeTime);
             yield return null;
         }
+        group.alpha = target;
     }
 }
