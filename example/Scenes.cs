@@ -119,7 +119,6 @@ public static class Scenes
     {
         AudioSource source = Engine.MakePrefab(name).AddComponent<AudioSource>();
         source.clip = Clip(name);
-        source.loop = true;
         return source.gameObject;
     }
 
@@ -136,7 +135,7 @@ public static class Scenes
         mask.layer = bounds;
         MaskGenerator generator = mask.GetComponent<MaskGenerator>();
         generator.generator = mask.GetComponent<GeneratePolygonCollider>();
-        generator.generator.boundsMaterial = new PhysicsMaterial2D("Bounds");
+        generator.generator.boundsMaterial = new PhysicsMaterial2D { name = "Bounds" };
         generator.maskMaterial = new Material();
         GameObject lineTemplate = Make("Line Template", null, typeof(FastLineRenderer));
         lineTemplate.SetActive(false);

@@ -40,13 +40,12 @@ namespace UnityEngine
         /// <summary>Every line logged in this run.</summary>
         public static readonly List<string> lines = new List<string>();
         public static void Log(object message) { Write(message + ""); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception e) { Write("Exception: " + e); }
         static void Write(string line) { lines.Add(line); Console.WriteLine(line); }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, JoystickButton0 }
+    public enum KeyCode { None, Escape, JoystickButton0 }
 
     public static class Input
     {
@@ -62,7 +61,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera looking down +z.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public static Camera main
         {
@@ -114,7 +112,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
 
         public static void Save()
@@ -161,7 +158,6 @@ namespace UnityEngine
             Object found = Load(path);
             return systemTypeInstance.IsInstanceOfType(found) ? found : null;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public static class Gizmos

@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f, angularDrag = 0.05f, angularVelocity;
+        public float mass = 1f, angularDrag = 0.05f;
         public bool isKinematic;
         /// <summary>A force changes the velocity by force / mass over one fixed step.</summary>
         public void AddForce(Vector2 force) { velocity += force / mass * Time.fixedDeltaTime; }
@@ -22,15 +22,11 @@ namespace UnityEngine
 
     public class PhysicsMaterial2D : Object
     {
-        public float friction = 0.4f, bounciness;
-        public PhysicsMaterial2D() { }
-        public PhysicsMaterial2D(string name) { this.name = name; }
     }
 
     public abstract class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
         public PhysicsMaterial2D sharedMaterial;
         /// <summary>The outline in world space, and whether it encloses an area.</summary>
         internal abstract Vector2[] WorldPoints(out bool closed);
@@ -54,7 +50,6 @@ namespace UnityEngine
     public class EdgeCollider2D : Collider2D
     {
         public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
-        public int pointCount { get { return points.Length; } }
         internal override Vector2[] WorldPoints(out bool closed)
         {
             closed = false;
@@ -64,18 +59,16 @@ namespace UnityEngine
 
     public class AreaEffector2D : Behaviour
     {
-        public float forceAngle, forceMagnitude;
     }
 
     public class HingeJoint2D : Behaviour
     {
-        public Rigidbody2D connectedBody;
     }
 
     public struct ContactPoint2D
     {
-        public Vector2 point, normal;
-        public ContactPoint2D(Vector2 point) { this.point = point; normal = Vector2.up; }
+        public Vector2 point;
+        public ContactPoint2D(Vector2 point) { this.point = point; }
     }
 
     /// <summary>What the host passes to OnCollisionEnter2D: the other object and the contact points.</summary>

@@ -73,7 +73,6 @@ namespace UnityEngine
         public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void Play(string stateName) { state = stateName; }
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
     }
 
     public class AudioClip : Object
@@ -91,11 +90,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool playOnAwake = true, loop;
+        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
         public readonly List<AudioClip> played = new List<AudioClip>();
         public void Play() { isPlaying = true; played.Add(clip); }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip shot) { played.Add(shot); }
         internal override void OnLive() { if (playOnAwake && clip && !isPlaying) Play(); }
     }
