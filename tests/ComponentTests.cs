@@ -6,7 +6,7 @@ using Xunit;
 
 public class ComponentTests
 {
-    static GameObject O(string name, float x = 0, float y = 0, GameObject parent = null)
+    static GameObject Make(string name, float x = 0, float y = 0, GameObject parent = null)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent ? parent.transform : null);
@@ -14,17 +14,17 @@ public class ComponentTests
         return go;
     }
 
-    static T A<T>(GameObject go) where T : Component => go.AddComponent<T>();
+    static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
 
-    static T A<T>(Component c) where T : Component => A<T>(c.gameObject);
+    static T Add<T>(Component c) where T : Component => Add<T>(c.gameObject);
 
-    static T A<T>(string name, float x = 0, float y = 0, GameObject parent = null) where T : Component => A<T>(O(name, x, y, parent));
+    static T Add<T>(string name, float x = 0, float y = 0, GameObject parent = null) where T : Component => Add<T>(Make(name, x, y, parent));
 
-    static Transform F(string name) => GameObject.Find(name).transform;
+    static Transform Found(string name) => GameObject.Find(name).transform;
 
-    static float Z(Component c) => (c.transform.eulerAngles.z + 540) % 360 - 180;
+    static float ZAngle(Component c) => (c.transform.eulerAngles.z + 540) % 360 - 180;
 
-    static void Near(float e, float a, float tolerance = 0.1f) => Assert.InRange(a, e - tolerance, e + tolerance);
+    static void Near(float expected, float actual, float tolerance = 0.1f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
 
     static void Enter(Component c, GameObject other) => c.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
 
@@ -34,27 +34,27 @@ public class ComponentTests
 
     static GameObject Player()
     {
-        GameObject p = A<BoxCollider2D>("P").gameObject;
+        GameObject p = Add<BoxCollider2D>("P").gameObject;
         p.tag = "Player";
-        A<Rigidbody2D>(p).isKinematic = true;
+        Add<Rigidbody2D>(p).isKinematic = true;
         return p;
     }
 
     static PipeTeleport Pipe(float scaleX)
     {
-        var pipe = A<PipeTeleport>("Pipe");
+        var pipe = Add<PipeTeleport>("Pipe");
         pipe.transform.localScale = new Vector3(scaleX, 1, 1);
-        A<tk2dSpriteAnimator>(pipe);
-        pipe.ExitPoint = O("Exit", 5, 1);
+        Add<tk2dSpriteAnimator>(pipe);
+        pipe.ExitPoint = Make("Exit", 5, 1);
         return pipe;
     }
 
     static ConstantForce2D Bouncer(float x, float wallX)
     {
-        A<BoxCollider2D>("Wall", wallX).gameObject.layer = LayerMask.NameToLayer("Bounds");
-        var b = A<BounceOffWalls>("Bouncer", x);
-        A<Rigidbody2D>(b);
-        return A<ConstantForce2D>(b);
+        Add<BoxCollider2D>("Wall", wallX).gameObject.layer = LayerMask.NameToLayer("Bounds");
+        var b = Add<BounceOffWalls>("Bouncer", x);
+        Add<Rigidbody2D>(b);
+        return Add<ConstantForce2D>(b);
     }
 
     [Fact]
@@ -64,19 +64,19 @@ public class ComponentTests
         SceneManager.LoadScene("Level");
         Host.Run(0.04f);
         Transform cam = Camera.main.transform; Vector3 at = cam.position;
-        GameObject p = Player(), p2 = Player(), doodle = O("Doodle"), body = O("Body", 0, 0, doodle), bricks = O("Bricks"), boom = Engine.MakePrefab("Boom");
+        GameObject p = Player(), p2 = Player(), doodle = Make("Doodle"), body = Make("Body", 0, 0, doodle), bricks = Make("Bricks"), boom = Engine.MakePrefab("Boom");
         doodle.tag = "Doodle"; body.tag = "Player";
-        Rigidbody2D rb = A<Rigidbody2D>(body), brb = A<Rigidbody2D>(bricks);
-        var jm = A<JumpAndMove>(body);
-        var restart = A<RestartOnDestory>("Restart");
-        var ex = A<Explode>("Explode"); ex.Pow = Engine.MakePrefab("Pow");
-        var eoc = A<ExplodeOnContact>("EOC"); eoc.Explosions = new[] { boom }; boom.transform.position = new Vector3(0, 0, 2);
-        A<BoxCollider2D>(bricks); brb.isKinematic = true;
-        var lamp = A<LampShade>("Lamp"); A<AudioSource>(lamp);
-        Rigidbody2D lrb = A<Rigidbody2D>(lamp);
-        var ram = A<CrusherRam>("Ram");
+        Rigidbody2D rb = Add<Rigidbody2D>(body), brb = Add<Rigidbody2D>(bricks);
+        var jm = Add<JumpAndMove>(body);
+        var restart = Add<RestartOnDestory>("Restart");
+        var ex = Add<Explode>("Explode"); ex.Pow = Engine.MakePrefab("Pow");
+        var eoc = Add<ExplodeOnContact>("EOC"); eoc.Explosions = new[] { boom }; boom.transform.position = new Vector3(0, 0, 2);
+        Add<BoxCollider2D>(bricks); brb.isKinematic = true;
+        var lamp = Add<LampShade>("Lamp"); Add<AudioSource>(lamp);
+        Rigidbody2D lrb = Add<Rigidbody2D>(lamp);
+        var ram = Add<CrusherRam>("Ram");
         PipeTeleport pipe = Pipe(1), mirrored = Pipe(-1);
-        Component[] hazards = { A<StopDoodle>("Stop"), A<DestoryDoodleOnContact>("Kill"), ex, eoc, A<Bricks>(bricks), A<ResetOnContact>("Reset"), ram };
+        Component[] hazards = { Add<StopDoodle>("Stop"), Add<DestoryDoodleOnContact>("Kill"), ex, eoc, Add<Bricks>(bricks), Add<ResetOnContact>("Reset"), ram };
         Engine.Frame();
         int vibrations = Handheld.vibrations, loads = Loads();
 
@@ -96,7 +96,7 @@ public class ComponentTests
         Assert.InRange(Vector3.Distance(at, cam.position), 1e-6f, 0.2f);
         Assert.False(doodle || ex);
         Assert.True(GameObject.Find("Pow(Clone)"));
-        Assert.Equal(new Vector3(3, 4, 2), F("Boom(Clone)").position);
+        Assert.Equal(new Vector3(3, 4, 2), Found("Boom(Clone)").position);
 
         Host.Run(0.26f);
         Assert.True(bricks.GetComponent<BoxCollider2D>());
@@ -118,36 +118,36 @@ public class ComponentTests
     public void J17_ShocksSwitchesAndMovers()
     {
         Host.Launch();
-        var el = A<Electricity>("Electricity");
-        BoxCollider2D col = A<BoxCollider2D>(el);
-        GameObject spark = el.electricShock = O("Spark", 0, 0, el.gameObject), wire = O("Wire");
+        var el = Add<Electricity>("Electricity");
+        BoxCollider2D col = Add<BoxCollider2D>(el);
+        GameObject spark = el.electricShock = Make("Spark", 0, 0, el.gameObject), wire = Make("Wire");
         col.enabled = false; spark.SetActive(false);
         el.timeBetweenShocks = 1; el.lengthOfShocks = 0.5f;
-        A<Electric>(wire); var es = A<ElectricitySwitchable>(wire);
-        BoxCollider2D wc = es.bc2d = A<BoxCollider2D>(wire);
-        GameObject shock = es.Shock = O("Shock", 0, 0, wire);
-        var sw = A<ACSwitch>("Switch");
-        A<AudioSource>(sw);
-        Transform handle = (sw.switchGameObject = O("Handle", 0, 0, sw.gameObject)).transform; sw.rotateBy = 90;
-        var ac = A<ACOnOff>("AC");
-        var area = A<AreaEffector2D>(ac);
-        var sprite = A<tk2dSprite>("Sprite", 0, 0, ac.gameObject);
-        var anim = A<tk2dSpriteAnimator>(sprite);
-        var saw = A<TrackSaw>("Track");
-        Transform blade = (saw.SawBlade = O("Blade")).transform;
-        saw.minSpot = O("Min", -1); saw.maxSpot = O("Max", 1); saw.time = 1;
-        var pend = A<PendulumMovement>("Pendulum");
+        Add<Electric>(wire); var es = Add<ElectricitySwitchable>(wire);
+        BoxCollider2D wc = es.bc2d = Add<BoxCollider2D>(wire);
+        GameObject shock = es.Shock = Make("Shock", 0, 0, wire);
+        var sw = Add<ACSwitch>("Switch");
+        Add<AudioSource>(sw);
+        Transform handle = (sw.switchGameObject = Make("Handle", 0, 0, sw.gameObject)).transform; sw.rotateBy = 90;
+        var ac = Add<ACOnOff>("AC");
+        var area = Add<AreaEffector2D>(ac);
+        var sprite = Add<tk2dSprite>("Sprite", 0, 0, ac.gameObject);
+        var anim = Add<tk2dSpriteAnimator>(sprite);
+        var saw = Add<TrackSaw>("Track");
+        Transform blade = (saw.SawBlade = Make("Blade")).transform;
+        saw.minSpot = Make("Min", -1); saw.maxSpot = Make("Max", 1); saw.time = 1;
+        var pend = Add<PendulumMovement>("Pendulum");
         pend.minRotation = -45; pend.maxRotation = 0.25f;
-        AudioSource whoosh = A<AudioSource>(pend);
-        var ps = A<PendulumSound>(pend);
+        AudioSource whoosh = Add<AudioSource>(pend);
+        var ps = Add<PendulumSound>(pend);
         ps.startTime = 1; ps.repeatRate = 2;
-        var rotor = A<RotateOveTime>("Rotor");
+        var rotor = Add<RotateOveTime>("Rotor");
         ConstantForce2D left = Bouncer(0, -0.6f), right = Bouncer(20, 20.6f);
         Engine.Frame();
         Near(-1, blade.position.x);
         Assert.Equal(new Vector2(2, 0), left.force);
         Assert.Equal(new Vector2(-2, 0), right.force);
-        float r0 = Z(rotor);
+        float r0 = ZAngle(rotor);
 
         Enter(sw, wire);
         Assert.False(wc.enabled || shock.activeSelf);
@@ -158,9 +158,9 @@ public class ComponentTests
         Assert.True(area.enabled && anim.enabled && sprite.color == Color.white);
 
         Host.Run(0.1f);
-        Near(72, Z(rotor) - r0, 1);
+        Near(72, ZAngle(rotor) - r0, 1);
         Host.Run(0.92f);
-        Near(90, Z(handle), 1);
+        Near(90, ZAngle(handle), 1);
         Assert.True(col.enabled && spark.activeSelf);
         Near(1, blade.position.x);
         Assert.Single(whoosh.played);
@@ -168,9 +168,9 @@ public class ComponentTests
         Host.Run(0.5f);
         Assert.False(col.enabled || spark.activeSelf);
         Assert.True(wc.enabled && shock.activeSelf);
-        Near(0, Z(handle), 1);
+        Near(0, ZAngle(handle), 1);
         Host.Run(1.5f);
-        Near(45, Z(pend), 1);
+        Near(45, ZAngle(pend), 1);
         Assert.Equal(2, whoosh.played.Count);
         NoExceptions();
     }
@@ -184,36 +184,36 @@ public class ComponentTests
         Host.Run(0.04f);
         Material[] mats = { null, null, new Material(), null };
         int faded = 0;
-        GameObject cloud = Engine.MakePrefab("Cloud"), fog = Engine.MakePrefab("Fog"), off = O("Off"), wire = A<LineRenderer>("Wire", 1).gameObject;
+        GameObject cloud = Engine.MakePrefab("Cloud"), fog = Engine.MakePrefab("Fog"), off = Make("Off"), wire = Add<LineRenderer>("Wire", 1).gameObject;
         off.SetActive(false);
-        A<CloudMovement>(cloud); A<Fog>(fog);
-        var cm = A<CloudMaker>(A<RectTransform>("Clouds")); cm.Cloud = cm.Cloud1 = cloud;
-        var fm = A<FogMaker>(A<RectTransform>("Fogs")); fm.Fog = fm.Fog1 = fog;
-        var px = A<Parallax>("Parallax", 0, 2);
-        px.speed = 0.5f; px.target = O("Target", 10).transform;
-        Transform logo = A<Logo>("Logo").transform, unlock = A<UnlockButton>("Unlock").transform, room = O("Room").transform;
-        var wb = A<WorldBackground>("WB", 0, 0, off);
-        O("Old", 0, 0, wb.gameObject);
+        Add<CloudMovement>(cloud); Add<Fog>(fog);
+        var cm = Add<CloudMaker>(Add<RectTransform>("Clouds")); cm.Cloud = cm.Cloud1 = cloud;
+        var fm = Add<FogMaker>(Add<RectTransform>("Fogs")); fm.Fog = fm.Fog1 = fog;
+        var px = Add<Parallax>("Parallax", 0, 2);
+        px.speed = 0.5f; px.target = Make("Target", 10).transform;
+        Transform logo = Add<Logo>("Logo").transform, unlock = Add<UnlockButton>("Unlock").transform, room = Make("Room").transform;
+        var wb = Add<WorldBackground>("WB", 0, 0, off);
+        Make("Old", 0, 0, wb.gameObject);
         wb.Backgrounds = new[] { "W0", "W1", "W2", "W3" }.Select(n => Engine.MakePrefab(n)).ToArray();
-        A<OutlineColor>(A<LineRenderer>("Outline")).worldOutlines = mats;
-        A<Cats>("Cats", 2, 3, room.gameObject).theCats = new[] { Engine.MakePrefab("CatA"), Engine.MakePrefab("CatB") };
-        var meow = A<AudioSource>("Meow");
-        A<CatSound>(meow).sound = AudioClip.Create("meow", 1, 1, 1, false);
-        A<BoundsGenerator>("Bounds");
-        var bm = A<BrickMask>("Bricks"); bm.generator = A<GeneratePolygonCollider>(bm);
-        for (int i = 0; i < 3; i++) A<BrickSpot>("Spot", i % 2, i / 2, bm.gameObject);
-        O("W1", 2, 0, wire); O("W2", 3, 1, wire); A<ACWire>(wire);
-        var so = A<LineRendererSortOrder>(A<LineRenderer>("LR", 0, 0, off));
+        Add<OutlineColor>(Add<LineRenderer>("Outline")).worldOutlines = mats;
+        Add<Cats>("Cats", 2, 3, room.gameObject).theCats = new[] { Engine.MakePrefab("CatA"), Engine.MakePrefab("CatB") };
+        var meow = Add<AudioSource>("Meow");
+        Add<CatSound>(meow).sound = AudioClip.Create("meow", 1, 1, 1, false);
+        Add<BoundsGenerator>("Bounds");
+        var bm = Add<BrickMask>("Bricks"); bm.generator = Add<GeneratePolygonCollider>(bm);
+        for (int i = 0; i < 3; i++) Add<BrickSpot>("Spot", i % 2, i / 2, bm.gameObject);
+        Make("W1", 2, 0, wire); Make("W2", 3, 1, wire); Add<ACWire>(wire);
+        var so = Add<LineRendererSortOrder>(Add<LineRenderer>("LR", 0, 0, off));
         so.layerName = "FX"; so.layerOrder = 2;
-        var ts = A<TrailSortingLayer>("Trail", 0, 0, off);
+        var ts = Add<TrailSortingLayer>("Trail", 0, 0, off);
         ts.layerName = "FX"; ts.layerNumber = 3;
-        var pl = A<ParticleLayerScript>(A<ParticleSystem>("PS"));
+        var pl = Add<ParticleLayerScript>(Add<ParticleSystem>("PS"));
         pl.LayerName = "FX"; pl.Order = 4;
-        A<ParticleSystemAutoDestroy>(pl);
-        A<DestroyAfterAudio>(A<AudioSource>("Audio")).GetComponent<AudioSource>().clip = AudioClip.Create("c", 100, 1, 100, false);
-        var boom = A<DestroyExplosionAfterAnimation>("Boom");
-        var lf = A<LevelFade>(A<Animator>("Fader")); lf.fadeDelegate = () => faded++;
-        TapToStart tap1 = A<TapToStart>("Tap1"), tap2 = A<TapToStart>("Tap2");
+        Add<ParticleSystemAutoDestroy>(pl);
+        Add<DestroyAfterAudio>(Add<AudioSource>("Audio")).GetComponent<AudioSource>().clip = AudioClip.Create("c", 100, 1, 100, false);
+        var boom = Add<DestroyExplosionAfterAnimation>("Boom");
+        var lf = Add<LevelFade>(Add<Animator>("Fader")); lf.fadeDelegate = () => faded++;
+        TapToStart tap1 = Add<TapToStart>("Tap1"), tap2 = Add<TapToStart>("Tap2");
         off.SetActive(true);
         Engine.Frame();
 
@@ -224,11 +224,11 @@ public class ComponentTests
         Assert.Equal(new Vector3(5, 2), px.transform.position);
         Assert.True(GameObject.Find("W2(Clone)"));
         Assert.Null(GameObject.Find("Old"));
-        Assert.Equal(new Vector3(0, 5.5f), F("Top Wall").position);
-        Assert.Equal(new Vector3(5f * Screen.width / Screen.height + 0.5f, 0), F("Right Wall").position);
-        Assert.Same(mats[2], F("Outline").GetComponent<LineRenderer>().material);
+        Assert.Equal(new Vector3(0, 5.5f), Found("Top Wall").position);
+        Assert.Equal(new Vector3(5f * Screen.width / Screen.height + 0.5f, 0), Found("Right Wall").position);
+        Assert.Same(mats[2], Found("Outline").GetComponent<LineRenderer>().material);
         Assert.Equal(new Vector3(2, 3), room.GetChild(1).position);
-        Vector3[] points = GameObject.FindGameObjectsWithTag("MaskPoint").Select(g => g.transform.position).ToArray(), outline = F("Bounds").GetComponent<MeshFilter>().mesh.vertices;
+        Vector3[] points = GameObject.FindGameObjectsWithTag("MaskPoint").Select(g => g.transform.position).ToArray(), outline = Found("Bounds").GetComponent<MeshFilter>().mesh.vertices;
         Assert.Equal(points.Length + 1, outline.Length);
         for (int i = 0; i < outline.Length; i++) Assert.InRange(Vector3.Distance(points[i % points.Length], outline[i]), 0, 0.15f);
         Assert.Equal(new[] { Vector2.zero, Vector2.right, Vector2.up, Vector2.zero }, bm.GetComponent<EdgeCollider2D>().points);

@@ -6,9 +6,9 @@ using Xunit;
 
 public class InputTests
 {
-    static void Near(Vector3 e, Vector3 a, float t = 1e-3f)
+    static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
     {
-        Assert.True(Vector3.Distance(e, a) < t, a.x + ", " + a.y);
+        Assert.True(Vector3.Distance(expected, actual) < tolerance, actual.x + ", " + actual.y);
     }
 
     static void Touch(GameObject picked = null) { EasyTouch.On_TouchStart?.Invoke(new Gesture { pickedObject = picked }); }

@@ -17,9 +17,9 @@ public class LevelTests
         return Host.Find<LevelController>("LevelController");
     }
 
-    static void Near(Vector2 e, Vector3 a) { Assert.True(Vector2.Distance(e, a) < 1e-4f, e + " vs " + a); }
+    static void Near(Vector2 expected, Vector3 actual) { Assert.True(Vector2.Distance(expected, actual) < 1e-4f, expected + " vs " + actual); }
 
-    static Vector2 P(string x, string y) { return new Vector2(float.Parse(x), float.Parse(y)); }
+    static Vector2 Point(string x, string y) { return new Vector2(float.Parse(x), float.Parse(y)); }
 
     static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
 
@@ -57,14 +57,14 @@ public class LevelTests
         for (int i = 0; i < xml.items.Length; i++)
         {
             Assert.Equal(xml.items[i].prefab + "(Clone)", items.GetChild(i).name);
-            Near(P(xml.items[i].x, xml.items[i].y), items.GetChild(i).position);
+            Near(Point(xml.items[i].x, xml.items[i].y), items.GetChild(i).position);
         }
-        Near(P(xml.items[0].x, xml.items[0].y), Tagged("Player").Single().transform.position);
+        Near(Point(xml.items[0].x, xml.items[0].y), Tagged("Player").Single().transform.position);
         Transform bg = GameObject.Find("Background-Objects").transform;
         Assert.Equal(xml.backgroundObjects.Length, bg.childCount);
         Assert.Equal(float.Parse(xml.backgroundObjects[0].y), bg.GetChild(0).position.y, 4);
 
-        Vector2[] pts = xml.points.Select(p => P(p.x, p.y)).ToArray();
+        Vector2[] pts = xml.points.Select(p => Point(p.x, p.y)).ToArray();
         int n = pts.Length;
         GameObject[] points = Tagged("MaskPoint");
         Assert.Equal(n, points.Length);
