@@ -52,7 +52,7 @@ public class LevelTests
         Host.Boot();
         LevelController lc = Load(9);
         DeserializedLevels.Level xml = XmlIO.LoadXml<DeserializedLevels>("Levels").levels[9];
-        Transform items = GameObject.Find("Yarn-Level").transform;
+        Transform items = GameObject.Find(LevelBuilder.xmlItemsGOName).transform;
         Assert.Equal(xml.items.Length, items.childCount);
         for (int i = 0; i < xml.items.Length; i++)
         {
@@ -102,10 +102,10 @@ public class LevelTests
     {
         Host.Boot();
         LevelController lc = Load(9);
-        GameObject items = GameObject.Find("Yarn-Level");
+        GameObject items = GameObject.Find(LevelBuilder.xmlItemsGOName);
         Assert.False(lc.levelBuilder.GenerateItems(40));
         Assert.Contains("Error: Level 40 is not available!!", Debug.lines);
-        Assert.Same(items, GameObject.Find("Yarn-Level"));
+        Assert.Same(items, GameObject.Find(LevelBuilder.xmlItemsGOName));
         Assert.Equal(6, Tagged("MaskPoint").Length);
 
         int[] colours = { 0xeab8fd, 0xfecacb, 0x8b8dd4, 0xd98551 };
@@ -126,8 +126,8 @@ public class LevelTests
         });
         Assert.True(builder.GenerateItems(0));
         Assert.Contains("Error: Prefab \"Cat\" does not exists.", Debug.lines);
-        Assert.Equal("DoodleSpawn(Clone)", GameObject.Find("Yarn-Level").transform.GetChild(0).name);
-        Assert.Equal(1, GameObject.Find("Yarn-Level").transform.childCount);
+        Assert.Equal("DoodleSpawn(Clone)", GameObject.Find(LevelBuilder.xmlItemsGOName).transform.GetChild(0).name);
+        Assert.Equal(1, GameObject.Find(LevelBuilder.xmlItemsGOName).transform.childCount);
         Assert.Equal(4, Tagged("MaskPoint").Length);
         Assert.Equal(6, Host.Find<MeshFilter>("Mask").mesh.triangles.Length);
     }

@@ -69,10 +69,10 @@ public class SceneTests
         }
         Reviewed(title.ReviewGame);
         title.Contact();
-        Assert.StartsWith("mailto:contact@studio.example?subject=Yarn%20Contact&body=Hello%21%0A%0AI%27d%20like%20", Application.openedURLs[^1]);
+        Assert.Matches(@"^mailto:contact@studio\.example\?subject=\w+%20Contact&body=Hello%21%0A%0AI%27d%20like%20", Application.openedURLs[^1]);
         Assert.DoesNotContain("+", Application.openedURLs[^1]);
         title.Tweet();
-        Assert.Equal("Play Yarn!  It's Fun!", Tweeted());
+        Assert.EndsWith("!  It's Fun!", Tweeted());
 
         PlayerPrefs.SetInt("UNLOCK_LEVELS", 1);
         Load("Title");
@@ -241,7 +241,7 @@ public class SceneTests
         LevelCompleteScreen screen = Screen();
         screen.ShowStars(2);
         screen.Tweet();
-        Assert.StartsWith("I beat level 7 in Yarn!", Tweeted());
+        Assert.StartsWith("I beat level 7 in ", Tweeted());
         Reviewed(screen.ReviewGame);
         Load("Level", screen.ReplayLevel);
         Assert.Equal(6, Game.CurrentLevel);

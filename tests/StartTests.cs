@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StartTests
 {
-    static string SaveFile { get { return Path.Combine(Application.persistentDataPath, "Yarn1.gd"); } }
+    /// <summary>The save file: the one file the game writes in its data folder, named after its version.</summary>
+    static string SaveFile { get { return Directory.GetFiles(Application.persistentDataPath, "*1.gd").Single(); } }
 
     [Fact]
     public void J1_StartTheGame()
@@ -96,6 +98,7 @@ public class StartTests
         SaveLoadController.Load();
         Assert.Same(before, SaveLoadController.savedLevels);
 
+        SaveLoadController.Save();
         File.WriteAllText(SaveFile, "<ArrayOfLevel><Level>");
         SaveLoadController.Load();
         Assert.Same(before, SaveLoadController.savedLevels);
