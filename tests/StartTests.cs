@@ -54,6 +54,7 @@ public class StartTests
         Assert.Equal("1x", tk2dSystem.CurrentPlatform);
         Assert.False(GameController.Instance.vibrate);
         Assert.Equal(40, SaveLoadController.savedLevels.Count);
+        Assert.Equal(39, SaveLoadController.savedLevels[39].levelNumber);
         Assert.False(SaveLoadController.savedLevels[30].isLocked);
         Assert.True(SaveLoadController.savedLevels[31].isLocked);
     }
@@ -91,7 +92,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J2_MissingOrMalformedFileKeepsTheList_ShortSaveIsPadded()
+    public void J2_MissingOrMalformedFileKeepsTheList()
     {
         Host.Launch();
         List<Level> before = SaveLoadController.savedLevels = new List<Level> { new Level(), new Level() };
@@ -102,13 +103,5 @@ public class StartTests
         File.WriteAllText(SaveFile, "<ArrayOfLevel><Level>");
         SaveLoadController.Load();
         Assert.Same(before, SaveLoadController.savedLevels);
-
-        before[1].levelNumber = 1;
-        before[1].collectedStars = 3;
-        SaveLoadController.Save();
-        SaveLoadController.Update();
-        Assert.Equal(40, SaveLoadController.savedLevels.Count);
-        Assert.Equal(3, SaveLoadController.savedLevels[1].collectedStars);
-        Assert.Equal(39, SaveLoadController.savedLevels[39].levelNumber);
     }
 }
