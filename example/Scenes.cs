@@ -264,7 +264,7 @@ public static class Scenes
     static AudioClip Clip(string name) { return AudioClip.Create(name, 44100, 1, 44100, false); }
 
     /// <summary>Sets a private [SerializeField] field, as the scene file would.</summary>
-    static void Set(object target, string field, object value)
+    public static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -48,10 +47,4 @@ static class Host
     }
 
     public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
-
-    /// <summary>Sets a field the scene file would set, private [SerializeField] ones too.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-    }
 }

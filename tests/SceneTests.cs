@@ -158,7 +158,7 @@ public class SceneTests
     public void J7_ChangeSceneBehindTheLoadingScreen()
     {
         Host.Boot();
-        Host.Set(Game, "MinLoadingTime", 3f);
+        Scenes.Set(Game, "MinLoadingTime", 3f);
         CanvasGroup cover = Host.Find<CanvasGroup>("Black Cover");
         GameObject panel = cover.transform.parent.GetChild(1).gameObject;
         Assert.Equal("Loading Screen", panel.name);
