@@ -81,8 +81,6 @@ namespace UnityEngine
             gameObject = other;
             contacts = Array.ConvertAll(points, p => new ContactPoint2D(p));
         }
-        public Transform transform { get { return gameObject.transform; } }
-        public Collider2D collider { get { return gameObject.GetComponent<Collider2D>(); } }
     }
 
     public struct RaycastHit2D
@@ -90,7 +88,6 @@ namespace UnityEngine
         public Collider2D collider;
         public Vector2 point;
         public float distance;
-        public Transform transform { get { return collider ? collider.transform : null; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
 
