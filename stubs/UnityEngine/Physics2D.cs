@@ -91,10 +91,9 @@ namespace UnityEngine
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
 
-    public struct LayerMask
+    public static class LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Bounds" };
-        public int value;
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
         public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
     }
