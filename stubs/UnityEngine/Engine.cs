@@ -337,14 +337,14 @@ namespace UnityEngine
             return index;
         }
 
-        /// <summary>Every root object not kept by DontDestroyOnLoad goes, the new scene is built, its
-        /// objects are woken, then every script hears OnLevelWasLoaded.</summary>
+        /// <summary>Every root object, active or not, that is not a prefab nor kept by DontDestroyOnLoad goes,
+        /// the new scene is built, its objects are woken, then every script hears OnLevelWasLoaded.</summary>
         static void LoadNow()
         {
             AsyncOperation op = pendingLoad;
             pendingLoad = null;
-            foreach (GameObject go in Live())
-                if (go.transform.parent == null && !go.kept) DestroyNow(go);
+            foreach (GameObject go in objects.ToArray())
+                if (go && go.transform.parent == null && !go.kept && !go.prefab) DestroyNow(go);
             destroyQueue.RemoveAll(d => !d.Key);
             activeScene = op.sceneIndex;
             Defer();
