@@ -11,7 +11,7 @@ public class DoodleEyes : MonoBehaviour {
 
 	void Awake () 
 	{
-		eyestart = transform.position;
+		eyestart = transform.position - Body.transform.position;
 		rigidBody = Body.GetComponent<Rigidbody2D>();
 	}
 	
@@ -19,8 +19,7 @@ public class DoodleEyes : MonoBehaviour {
 	{
 		Vector2 currentVelocity = rigidBody.velocity;
 
-		// eyestart is the eyes' start position used as an offset from the body, so the body should
-		// start near the origin.
+		// eyestart is the eyes' offset from the body at the start.
 		Vector3 newPos = Body.transform.position + eyestart;
 		transform.position = newPos;
 

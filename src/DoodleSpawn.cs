@@ -7,8 +7,8 @@ public class DoodleSpawn : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Instantiated without a parent.
-		Instantiate( Doodle, transform.position, Quaternion.identity );
+		// The doodle goes with the spawn that made it.
+		Instantiate( Doodle, transform.position, Quaternion.identity ).transform.parent = transform;
 
 	}
 }

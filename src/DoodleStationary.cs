@@ -8,7 +8,7 @@ public class DoodleStationary : MonoBehaviour {
 
 	void Start () {
 
-		eyesStart = ThingToMakeStationary.transform.position;
+		eyesStart = ThingToMakeStationary.transform.position - Body.transform.position;
 		
 	}
 
