@@ -20,7 +20,7 @@
 // 5 "Game Complete": "Game Complete".
 // 6 "Shop", 7 "Settings": only the GameHelper.
 // Prefabs: "GameController" (+ its "LoadingScreen" [ "Black Cover", "Loading Screen" ], "GameMusic", "World1Music",
-// "World2Music", "World3Music"); under Resources "Prefabs/": DoodleSpawn (its "Doodle" [ "Eyes" ]), Cat, Cloud, MaskPoint.
+// "World2Music", "World3Music"); under Resources "Prefabs/": DoodleSpawn (its "Doodle" [ "Body", "Eyes" ]), Cat, Cloud, MaskPoint.
 using System;
 using System.Reflection;
 using DigitalRuby.FastLineRenderer;
@@ -34,14 +34,15 @@ public static class Scenes
     {
         GameController controller = ControllerPrefab();
 
-        GameObject doodle = Engine.MakePrefab("Doodle");
-        doodle.tag = "Player";
+        GameObject doodle = Engine.MakePrefab("Doodle"), body = Make("Body", doodle.transform);
+        doodle.tag = "Doodle";
+        body.tag = "Player";
         GameObject eyes = Make("Eyes", doodle.transform, typeof(DoodleEyes));
-        eyes.GetComponent<DoodleEyes>().Body = doodle;
-        doodle.AddComponent<Rigidbody2D>();
-        doodle.AddComponent<BoxCollider2D>().size = new Vector2(0.25f, 0.25f);
-        doodle.AddComponent<JumpAndMove>().jumpForce = 300;
-        doodle.AddComponent<DoodleCostume>().Eyes = eyes;
+        eyes.GetComponent<DoodleEyes>().Body = body;
+        body.AddComponent<Rigidbody2D>();
+        body.AddComponent<BoxCollider2D>().size = new Vector2(0.25f, 0.25f);
+        body.AddComponent<JumpAndMove>().jumpForce = 300;
+        body.AddComponent<DoodleCostume>().Eyes = eyes;
         Prefab("DoodleSpawn", typeof(DoodleSpawn)).GetComponent<DoodleSpawn>().Doodle = doodle;
         GameObject cat = Prefab("Cat", typeof(BoxCollider2D), typeof(CatDestroyed));
         cat.tag = "Cat";

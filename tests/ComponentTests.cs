@@ -64,10 +64,10 @@ public class ComponentTests
         SceneManager.LoadScene("Level");
         Host.Run(0.04f);
         Transform cam = Camera.main.transform; Vector3 at = cam.position;
-        GameObject p = Player(), p2 = Player(), doodle = Make("Doodle"), body = Make("Body", 0, 0, doodle), bricks = Make("Bricks"), boom = Engine.MakePrefab("Boom");
-        doodle.tag = "Doodle"; body.tag = "Player";
-        Rigidbody2D rb = Add<Rigidbody2D>(body), brb = Add<Rigidbody2D>(bricks);
-        var jm = Add<JumpAndMove>(body);
+        GameObject doodle = GameObject.FindGameObjectWithTag("Doodle"), body = GameObject.FindGameObjectWithTag("Player"), eyes = GameObject.Find("Eyes");
+        GameObject p = Player(), p2 = Player(), bricks = Make("Bricks"), boom = Engine.MakePrefab("Boom");
+        Rigidbody2D rb = body.GetComponent<Rigidbody2D>(), brb = Add<Rigidbody2D>(bricks);
+        var jm = body.GetComponent<JumpAndMove>();
         var restart = Add<RestartOnDestory>("Restart");
         var ex = Add<Explode>("Explode"); ex.Pow = Engine.MakePrefab("Pow");
         var eoc = Add<ExplodeOnContact>("EOC"); eoc.Explosions = new[] { boom }; boom.transform.position = new Vector3(0, 0, 2);
@@ -84,6 +84,7 @@ public class ComponentTests
         foreach (Component c in hazards) c.SendMessage("OnCollisionEnter2D", new Collision2D(p, new Vector2(3, 4)));
         Object.Destroy(restart.gameObject);
         Assert.False(jm.enabled);
+        Assert.Equal("DoodleInactive", body.tag);
         Assert.Equal(new Vector2(0, -2), rb.velocity);
         Assert.Equal(vibrations + 2, Handheld.vibrations);
         Assert.True(ram.isCrushing); ram.SendMessage("OnCollisionExit2D", new Collision2D(p)); Assert.False(ram.isCrushing);
@@ -94,7 +95,7 @@ public class ComponentTests
         Enter(mirrored, p2);
         Engine.Frame();
         Assert.InRange(Vector3.Distance(at, cam.position), 1e-6f, 0.2f);
-        Assert.False(doodle || ex);
+        Assert.False(doodle || eyes || ex);
         Assert.True(GameObject.Find("Pow(Clone)"));
         Assert.Equal(new Vector3(3, 4, 2), Found("Boom(Clone)").position);
 

@@ -1,6 +1,7 @@
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -21,37 +22,28 @@ public class InputTests
         return go;
     }
 
+    /// <summary>The doodle the Level scene spawns on level 1, away from the origin; its eyes start hidden and
+    /// facing left.</summary>
     static Transform Doodle()
     {
         Host.Boot();
-        Host.Scene(() =>
-        {
-            foreach (Rect r in new[] { new Rect(0, -0.2f, 10, 0.1f), new Rect(-2, 2.9f, 0.1f, 6.2f), new Rect(2, 2.9f, 0.1f, 6.2f) })
-            {
-                GameObject box = new GameObject("Bounds") { layer = LayerMask.NameToLayer("Bounds") };
-                box.transform.position = r.position;
-                box.AddComponent<BoxCollider2D>().size = r.size;
-            }
-            GameObject doodle = Engine.MakePrefab("Doodle"), body = Kid(doodle, "Body"), eyes = Kid(doodle, "Eyes", 0.1f), glow = Kid(doodle, "Glow", -0.3f);
-            eyes.SetActive(false);
-            eyes.transform.localScale = new Vector3(-1, 1, 1);
-            body.AddComponent<Rigidbody2D>();
-            body.AddComponent<JumpAndMove>().jumpForce = 100;
-            body.AddComponent<JumpCollider>();
-            body.AddComponent<DoodleCostume>().Eyes = eyes;
-            eyes.AddComponent<DoodleEyes>().Body = body;
-            DoodleStationary stay = doodle.AddComponent<DoodleStationary>();
-            stay.Body = body;
-            stay.ThingToMakeStationary = glow;
-            new GameObject("Spawn").AddComponent<DoodleSpawn>().Doodle = doodle;
-        });
-        return GameObject.Find("Doodle(Clone)").transform;
+        Transform eyes = ((GameObject)Resources.Load("Prefabs/DoodleSpawn")).GetComponent<DoodleSpawn>().Doodle.transform.GetChild(1);
+        eyes.gameObject.SetActive(false);
+        eyes.localScale = new Vector3(-1, 1, 1);
+        SceneManager.LoadScene("Level");
+        Host.Run(0.04f);
+        return GameObject.FindGameObjectWithTag("Doodle").transform;
     }
 
     [Fact]
     public void J10_MoveTheDoodle()
     {
-        Transform doodle = Doodle(), body = doodle.GetChild(0), eyes = doodle.GetChild(1), glow = doodle.GetChild(2);
+        Transform doodle = Doodle(), body = doodle.GetChild(0), eyes = doodle.GetChild(1), glow = Kid(doodle.gameObject, "Glow", -0.3f).transform;
+        body.gameObject.AddComponent<JumpCollider>();
+        DoodleStationary stay = doodle.gameObject.AddComponent<DoodleStationary>();
+        stay.Body = body.gameObject;
+        stay.ThingToMakeStationary = glow.gameObject;
+        Assert.True(body.position.magnitude > 2);
         Rigidbody2D rb = body.GetComponent<Rigidbody2D>();
         Host.Run(0.1f);
         Assert.Equal(Vector2.zero, rb.velocity);
@@ -59,13 +51,14 @@ public class InputTests
         Host.Run(0.1f);
         Near(new Vector2(3.2f, 0), rb.velocity);
         Touch();
-        Near(new Vector2(3.2f, 2), rb.velocity);
+        Near(new Vector2(3.2f, 6), rb.velocity);
         Host.Run(0.1f);
-        Near(body.position + new Vector3(0, 0.1f), eyes.position);
+        Assert.True(eyes.gameObject.activeSelf);
+        Near(body.position, eyes.position);
         Assert.Equal(1f, eyes.localScale.x);
-        Near(body.position + new Vector3(0, -0.3f), glow.position, 0.1f);
+        Near(body.position + new Vector3(0, -0.3f), glow.position, 0.2f);
         JumpCollider feet = body.GetComponent<JumpCollider>();
-        Collider2D floor = Host.Find<Collider2D>("Bounds");
+        Collider2D floor = Host.Find<Collider2D>("Mask");
         body.SendMessage("OnTriggerEnter2D", floor);
         Assert.True(feet.grounded);
         body.SendMessage("OnTriggerExit2D", floor);
@@ -86,10 +79,10 @@ public class InputTests
             return rb.velocity;
         }
         Touch();
-        Near(new Vector2(3.2f, 0), TapAt(0, 3));
-        Near(new Vector2(-3.2f, 2), TapAt(1.79f, 3));
-        Near(new Vector2(3.2f, 2), TapAt(-1.79f, 3));
-        Near(new Vector2(3.2f, 2), TapAt(1.79f, 0));
+        Near(new Vector2(3.2f, 0), TapAt(0, 0));
+        Near(new Vector2(-3.2f, 6), TapAt(3.05f, 0));
+        Near(new Vector2(3.2f, 6), TapAt(-3.05f, 0));
+        Near(new Vector2(3.2f, 6), TapAt(3.05f, -1.6f));
     }
 
     [Fact]

@@ -50,7 +50,7 @@ public class LevelTests
     public void J9_BuildALevel()
     {
         Host.Boot();
-        LevelController lc = Load(9);
+        Load(9);
         DeserializedLevels.Level xml = XmlIO.LoadXml<DeserializedLevels>("Levels").levels[9];
         Transform items = GameObject.Find(LevelBuilder.xmlItemsGOName).transform;
         Assert.Equal(xml.items.Length, items.childCount);
@@ -86,8 +86,9 @@ public class LevelTests
         Assert.All(lines, l => Assert.Equal(Hex(0xeab8fd), l.Color));
 
         GameObject cat = Tagged("Cat")[0], outline = GameObject.Find("OutlineLineCreated");
-        lc.DelayedReplay();
-        Host.Run(0.52f);
+        new GameObject("Reset").AddComponent<ResetOnContact>().SendMessage("OnCollisionEnter2D", new Collision2D(Tagged("Player")[0], Vector2.zero));
+        Host.Run(0.6f);
+        Assert.Single(Tagged("Player"));
         Assert.False(cat);
         Assert.False(outline);
         Assert.Single(Tagged("Cat"));
