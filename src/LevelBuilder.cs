@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 /// <summary>
@@ -187,15 +188,14 @@ using System.Xml.Serialization;
     }
 
 	private float toFloatZeroIfNull(string value){
-		// float.Parse uses the current culture, so a decimal point in the XML may fail on locales
-		// with a decimal comma.
-		return (value != null) ? float.Parse (value) : 0f;
+		// The XML always uses a decimal point, whatever the device's locale.
+		return (value != null) ? float.Parse (value, CultureInfo.InvariantCulture) : 0f;
 	}
 	private bool toFalseIfNull(bool value){
 		return value;
 	}
 	private float toFloatOneIfNull(string value){
-		return (value != null) ? float.Parse (value) : 1f;
+		return (value != null) ? float.Parse (value, CultureInfo.InvariantCulture) : 1f;
 	}
 	private void setPos2D(GameObject g, Vector2 pos){
 		// Only x and y come from the level data; the prefab keeps its own z depth.

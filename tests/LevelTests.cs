@@ -1,5 +1,6 @@
 // Build a level (J9), complete it (J11), collect stars (J15).
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using DigitalRuby.FastLineRenderer;
@@ -50,7 +51,12 @@ public class LevelTests
     public void J9_BuildALevel()
     {
         Host.Boot();
+        CultureInfo culture = CultureInfo.CurrentCulture, decimalComma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        decimalComma.NumberFormat.NumberDecimalSeparator = ",";
+        decimalComma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = decimalComma;
         Load(9);
+        CultureInfo.CurrentCulture = culture;
         DeserializedLevels.Level xml = XmlIO.LoadXml<DeserializedLevels>("Levels").levels[9];
         Transform items = GameObject.Find(LevelBuilder.xmlItemsGOName).transform;
         Assert.Equal(xml.items.Length, items.childCount);
