@@ -56,8 +56,9 @@ public class Title : MonoBehaviour {
     
     void Update()
     {
-        // Escape is the Android back key, so pressing back on the title screen quits the app.
-        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.JoystickButton0))
+        // Escape is the Android back key and JoystickButton1 a gamepad's back button, so pressing
+        // back on the title screen quits the app.
+        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.JoystickButton1))
         {
             Application.Quit(); 
         }

@@ -60,12 +60,12 @@ public class SceneTests
         Host.Boot();
         Music("GameMusic");
         Title title = Host.Find<Title>("Title");
-        foreach (KeyCode key in new[] { KeyCode.Escape, KeyCode.JoystickButton0 })
+        foreach (KeyCode key in new[] { KeyCode.Escape, KeyCode.JoystickButton1, KeyCode.JoystickButton0 })
         {
             Application.quitRequested = false;
             Engine.PressKey(key);
             Engine.Frame();
-            Assert.True(Application.quitRequested);
+            Assert.Equal(key != KeyCode.JoystickButton0, Application.quitRequested);
         }
         Reviewed(title.ReviewGame);
         title.Contact();

@@ -45,7 +45,7 @@ namespace UnityEngine
         static void Write(string line) { lines.Add(line); Console.WriteLine(line); }
     }
 
-    public enum KeyCode { None, Escape, JoystickButton0 }
+    public enum KeyCode { None, Escape, JoystickButton0, JoystickButton1 }
 
     public static class Input
     {
