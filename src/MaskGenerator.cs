@@ -56,6 +56,8 @@ public class MaskGenerator : MonoBehaviour
         DestroyImmediate(renderer);
 
         MeshFilter filter = gameObject.GetComponent<MeshFilter>();
+        // The old mask mesh goes with its filter, so rebuilding leaves no orphaned meshes.
+        if (filter != null) DestroyImmediate(filter.mesh);
         DestroyImmediate(filter);
 
         // Needs a scene object named "Mask-Points" with a MeshPoints component.
