@@ -3,9 +3,6 @@ using UnityEngine;
 public class Drawing {
     public static Texture2D lineTex;
 
-    public Drawing() {
-    }
-
     public static void DrawLine(Rect rect) {
         DrawLine(rect, GUI.contentColor, 1.0f);
     }

@@ -8,9 +8,6 @@ public class Electric : MonoBehaviour {
 
     public ElectricObjectOff electricOff;
 
-    public Electric() {
-    }
-
     public void On() {
         this.electricOn();
     }

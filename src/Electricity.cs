@@ -7,9 +7,6 @@ public class Electricity : MonoBehaviour {
 
     private BoxCollider2D col;
 
-    public Electricity() {
-    }
-
     /// <summary>
     /// Starts an endless cycle: off for timeBetweenShocks, then on for lengthOfShocks. Each phase
     /// schedules the next one by method name.

@@ -5,9 +5,6 @@ public class ElectricitySwitchable : MonoBehaviour {
 
     public GameObject Shock;
 
-    public ElectricitySwitchable() {
-    }
-
     /// <summary>
     /// Registers the handlers on the sibling Electric component. Electric.On or Off called before
     /// this Start runs finds no handler.

@@ -3,9 +3,6 @@ using UnityEngine;
 public class Explode : MonoBehaviour {
     public GameObject Pow;
 
-    public Explode() {
-    }
-
     /// <summary>
     /// Only objects tagged Player trigger it. Pow spawns at the prefab's own position.
     /// </summary>

@@ -7,9 +7,6 @@ public class ExplodeCatOnContact : MonoBehaviour {
 
     private LevelController lc;
 
-    public ExplodeCatOnContact() {
-    }
-
     /// <summary>
     /// The explosion is created up front, so a contact only moves it and triggers it. Explosions
     /// must be non-empty; the integer Random.Range excludes Length.

@@ -3,9 +3,6 @@ using UnityEngine;
 public class ExplodeOnContact : MonoBehaviour {
     public GameObject[] Explosions;
 
-    public ExplodeOnContact() {
-    }
-
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.gameObject.tag == "Player") {
             // Only the first contact point is used.

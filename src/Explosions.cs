@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class Explosions : MonoBehaviour {
-    public Explosions() {
-    }
-
     private void Start() {
     }
 

@@ -9,9 +9,6 @@ public class FogMaker : MonoBehaviour {
 
     private Vector2 spawnPointMax;
 
-    public FogMaker() {
-    }
-
     /// <summary>
     /// Spawn bounds are centred on this rect. A 400x300 rect gives x in -200..200 and y in
     /// -150..150.

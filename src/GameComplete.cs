@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class GameComplete : MonoBehaviour {
-    public GameComplete() {
-    }
-
     /// <summary>
     /// Requires GameController.Instance to exist already, for example one created by GameHelper.
     /// </summary>

@@ -3,9 +3,6 @@ using UnityEngine;
 public class GameHelper : MonoBehaviour {
     public GameController GameController;
 
-    public GameHelper() {
-    }
-
     /// <summary>
     /// Spawns the controller only when none exists, so scenes never end up with duplicates.
     /// </summary>

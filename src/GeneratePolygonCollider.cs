@@ -3,9 +3,6 @@ using UnityEngine;
 public class GeneratePolygonCollider : MonoBehaviour {
     public PhysicsMaterial2D boundsMaterial;
 
-    public GeneratePolygonCollider() {
-    }
-
     public void CreateColliderWithPoints(Vector2[] points) {
         // DestroyImmediate removes the old edges now rather than at frame end. Exactly one edge
         // collider, built from points, remains.

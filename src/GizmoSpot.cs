@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class GizmoSpot : MonoBehaviour {
-    public GizmoSpot() {
-    }
-
     /// <summary>
     /// Editor marker: a blue wire sphere of radius 0.3 at this position.
     /// </summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class HideOnAppleTV : MonoBehaviour {
-    public HideOnAppleTV() {
-    }
-
     private void Start() {
     }
 }
