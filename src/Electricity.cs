@@ -12,19 +12,19 @@ public class Electricity : MonoBehaviour {
     /// schedules the next one by method name.
     /// </summary>
     private void Start() {
-        this.col = base.GetComponent<BoxCollider2D>();
-        base.Invoke("StartShock", this.timeBetweenShocks);
+        this.col = GetComponent<BoxCollider2D>();
+        Invoke("StartShock", this.timeBetweenShocks);
     }
 
     private void StopShock() {
         this.electricShock.SetActive(false);
         this.col.enabled = false;
-        base.Invoke("StartShock", this.timeBetweenShocks);
+        Invoke("StartShock", this.timeBetweenShocks);
     }
 
     private void StartShock() {
         this.col.enabled = true;
         this.electricShock.SetActive(true);
-        base.Invoke("StopShock", this.lengthOfShocks);
+        Invoke("StopShock", this.lengthOfShocks);
     }
 }

@@ -10,8 +10,8 @@ public class ElectricitySwitchable : MonoBehaviour {
     /// this Start runs finds no handler.
     /// </summary>
     private void Start() {
-        base.GetComponent<Electric>().electricOn = new Electric.ElectricObjectOn(TurnOn);
-        base.GetComponent<Electric>().electricOff = new Electric.ElectricObjectOff(TurnOff);
+        GetComponent<Electric>().electricOn = TurnOn;
+        GetComponent<Electric>().electricOff = TurnOff;
     }
 
     public void TurnOn() {

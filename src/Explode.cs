@@ -9,7 +9,7 @@ public class Explode : MonoBehaviour {
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.gameObject.tag == "Player") {
             Instantiate(this.Pow);
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -34,6 +34,6 @@ public class ExplodeCatOnContact : MonoBehaviour {
     }
 
     private void SelfDestruct() {
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

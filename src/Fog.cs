@@ -5,6 +5,6 @@ public class Fog : MonoBehaviour {
     /// Destroys the whole fog GameObject, not only this component.
     /// </summary>
     public void FogAnimationComplete() {
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -38,7 +38,7 @@ public class FogMaker : MonoBehaviour {
         }
         // worldPositionStays false makes the random coordinates local to this transform, which
         // matches the centred bounds.
-        gameObject.transform.SetParent(base.transform, false);
+        gameObject.transform.SetParent(transform, false);
     }
 
     private void StartSpawningCloudsOffscreen() {
