@@ -10,16 +10,16 @@ public class ACWire : MonoBehaviour {
 		// GetComponentsInChildren includes this object's own transform, so the line starts at the
 		// parent position.
 		points = GetComponentsInChildren<Transform>();
-		List<Vector3> points2 = new List<Vector3>();
+		List<Vector3> positions = new List<Vector3>();
 
 		foreach( Transform t in points )
 		{
-			points2.Add(t.position);
+			positions.Add(t.position);
 		}
 
 		// Vertex count must be set before SetPositions, or extra points are dropped.
-		GetComponent<LineRenderer>().SetVertexCount(points2.Count);
-		GetComponent<LineRenderer>().SetPositions(points2.ToArray());
+		GetComponent<LineRenderer>().SetVertexCount(positions.Count);
+		GetComponent<LineRenderer>().SetPositions(positions.ToArray());
 	}
 	
 	void Update ()

@@ -45,13 +45,13 @@ public class BrickMask : MonoBehaviour
 
 		generator.CreateColliderWithPoints(pointsArray);
 
-		// pointsArray2 aliases pointsArray, so Resize makes a copy without the closing duplicate;
+		// meshVertices aliases pointsArray, so Resize makes a copy without the closing duplicate;
 		// with three spots, 4 points become 3 for triangulation.
-		Vector2[] pointsArray2 = new Vector2[pointsArray.Length - 1];
-		pointsArray2 = pointsArray;
-		System.Array.Resize(ref pointsArray2, pointsArray2.Length - 1);
+		Vector2[] meshVertices = new Vector2[pointsArray.Length - 1];
+		meshVertices = pointsArray;
+		System.Array.Resize(ref meshVertices, meshVertices.Length - 1);
 
-		Mesh mask = CreateMeshFromPoints(pointsArray2);
+		Mesh mask = CreateMeshFromPoints(meshVertices);
 
 		gameObject.AddComponent(typeof(MeshRenderer));
 		MeshRenderer meshRenderer = gameObject.GetComponent<MeshRenderer>();

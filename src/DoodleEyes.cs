@@ -3,7 +3,7 @@ using UnityEngine;
 public class DoodleEyes : MonoBehaviour {
 
 	public GameObject Body;
-	Vector3 eyestart;
+	Vector3 eyesOffset;
 	Rigidbody2D rigidBody;
 	float buffer = 0.5f;
 	public float dynamicLookAmount = 0.01f;
@@ -11,7 +11,7 @@ public class DoodleEyes : MonoBehaviour {
 
 	void Awake () 
 	{
-		eyestart = transform.position - Body.transform.position;
+		eyesOffset = transform.position - Body.transform.position;
 		rigidBody = Body.GetComponent<Rigidbody2D>();
 	}
 	
@@ -19,8 +19,7 @@ public class DoodleEyes : MonoBehaviour {
 	{
 		Vector2 currentVelocity = rigidBody.velocity;
 
-		// eyestart is the eyes' offset from the body at the start.
-		Vector3 newPos = Body.transform.position + eyestart;
+		Vector3 newPos = Body.transform.position + eyesOffset;
 		transform.position = newPos;
 
 		// The 0.5 dead zone keeps the eyes from flipping back and forth at low speed.

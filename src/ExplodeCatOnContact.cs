@@ -12,19 +12,19 @@ public class ExplodeCatOnContact : MonoBehaviour {
     /// must be non-empty; the integer Random.Range excludes Length.
     /// </summary>
     private void Start() {
-        GameObject gameObject = this.Explosions[Random.Range(0, this.Explosions.Length)];
+        GameObject explosionPrefab = this.Explosions[Random.Range(0, this.Explosions.Length)];
 
-        explosion = Instantiate(gameObject, this.transform.position, Quaternion.identity) as GameObject;
+        explosion = Instantiate(explosionPrefab, this.transform.position, Quaternion.identity) as GameObject;
         lc = GameObject.Find("LevelController").GetComponent<LevelController>();
     }
 
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.gameObject.tag == "Player") {
-            ContactPoint2D contactPoint2D = other.contacts[0];
+            ContactPoint2D contact = other.contacts[0];
             // z is fixed at -1 whatever the cat's depth.
-            Vector3 vector3 = new Vector3(contactPoint2D.point.x, contactPoint2D.point.y, -1f);
+            Vector3 explosionPosition = new Vector3(contact.point.x, contact.point.y, -1f);
 
-            explosion.transform.position = vector3;
+            explosion.transform.position = explosionPosition;
             explosion.GetComponent<Animator>().SetBool("Explode", true);
             explosion.GetComponent<AudioSource>().Play();
             // The level completes before the cat object is destroyed.

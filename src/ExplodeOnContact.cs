@@ -6,9 +6,9 @@ public class ExplodeOnContact : MonoBehaviour {
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.gameObject.tag == "Player") {
             // Only the first contact point is used.
-            ContactPoint2D contactPoint2D = other.contacts[0];
+            ContactPoint2D contact = other.contacts[0];
 
-            ExplodeNow(new Vector2(contactPoint2D.point.x, contactPoint2D.point.y));
+            ExplodeNow(new Vector2(contact.point.x, contact.point.y));
         }
     }
 
@@ -17,9 +17,9 @@ public class ExplodeOnContact : MonoBehaviour {
     /// prefab's z so its depth is unchanged.
     /// </summary>
     public void ExplodeNow(Vector2 point) {
-        GameObject gameObject = this.Explosions[Random.Range(0, this.Explosions.Length)];
-        Vector3 vector3 = new Vector3(point.x, point.y, gameObject.transform.position.z);
+        GameObject explosionPrefab = this.Explosions[Random.Range(0, this.Explosions.Length)];
+        Vector3 explosionPosition = new Vector3(point.x, point.y, explosionPrefab.transform.position.z);
 
-        Instantiate(gameObject, vector3, Quaternion.identity);
+        Instantiate(explosionPrefab, explosionPosition, Quaternion.identity);
     }
 }

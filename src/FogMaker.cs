@@ -14,34 +14,34 @@ public class FogMaker : MonoBehaviour {
     /// -150..150.
     /// </summary>
     private void Start() {
-        RectTransform component = GetComponent<RectTransform>();
-        float width = component.rect.width / 2f;
-        float height = component.rect.height / 2f;
+        RectTransform rectTransform = GetComponent<RectTransform>();
+        float halfWidth = rectTransform.rect.width / 2f;
+        float halfHeight = rectTransform.rect.height / 2f;
 
-        this.spawnPointMin = new Vector2(-width, -height);
-        this.spawnPointMax = new Vector2(width, height);
+        this.spawnPointMin = new Vector2(-halfWidth, -halfHeight);
+        this.spawnPointMax = new Vector2(halfWidth, halfHeight);
         Spawn();
-        StartSpawningCloudsOffscreen();
+        StartSpawningFog();
     }
 
     private void Spawn() {
         float x = Random.Range(this.spawnPointMin.x, this.spawnPointMax.x);
         float y = Random.Range(this.spawnPointMin.y, this.spawnPointMax.y);
-        GameObject gameObject;
+        GameObject fog;
 
         // The two fog prefabs have even odds.
         if (Random.value >= 0.5) {
-            gameObject = Instantiate(Fog, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+            fog = Instantiate(Fog, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
         }
         else {
-            gameObject = Instantiate(Fog1, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+            fog = Instantiate(Fog1, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
         }
         // worldPositionStays false makes the random coordinates local to this transform, which
         // matches the centred bounds.
-        gameObject.transform.SetParent(transform, false);
+        fog.transform.SetParent(transform, false);
     }
 
-    private void StartSpawningCloudsOffscreen() {
+    private void StartSpawningFog() {
         // The first call is immediate, so Start yields two fogs at once. After that it spawns one
         // every 0.2 s, five per second.
         InvokeRepeating("Spawn", 0f, 0.2f);

@@ -13,8 +13,8 @@ public class LampShade : MonoBehaviour
             GetComponent<AudioSource> ().Play ();
             Rigidbody2D rbody = this.GetComponent<Rigidbody2D> ();
             float x = force;
-            Rigidbody2D tentacle = other.gameObject.GetComponent<Rigidbody2D> ();
-            if (tentacle.velocity.x < 0)
+            Rigidbody2D playerBody = other.gameObject.GetComponent<Rigidbody2D> ();
+            if (playerBody.velocity.x < 0)
                 x = x * -1;
             rbody.AddForce (new Vector2 (x, 0));
         }

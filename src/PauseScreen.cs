@@ -77,10 +77,10 @@ public class PauseScreen : MonoBehaviour
 		
 		// Picks one message at random. Random.Range with int bounds excludes the maximum, so the
 		// result is 0 to 2.
-		string score = tweets[UnityEngine.Random.Range(0,tweets.Length)];
+		string tweet = tweets[UnityEngine.Random.Range(0,tweets.Length)];
 		
 		// Both the text and the language are URL-escaped for the query string.
-		Application.OpenURL(baseURL + "?text=" + WWW.EscapeURL(score) + "&lang=" + WWW.EscapeURL(lang));	
+		Application.OpenURL(baseURL + "?text=" + WWW.EscapeURL(tweet) + "&lang=" + WWW.EscapeURL(lang));	
 	}
 
 
