@@ -47,8 +47,7 @@ public class BrickMask : MonoBehaviour
 
 		// meshVertices aliases pointsArray, so Resize makes a copy without the closing duplicate;
 		// with three spots, 4 points become 3 for triangulation.
-		Vector2[] meshVertices = new Vector2[pointsArray.Length - 1];
-		meshVertices = pointsArray;
+		Vector2[] meshVertices = pointsArray;
 		System.Array.Resize(ref meshVertices, meshVertices.Length - 1);
 
 		Mesh mask = CreateMeshFromPoints(meshVertices);

@@ -10,7 +10,7 @@ public class Cats : MonoBehaviour {
 
 		GameObject chosenCat = theCats[index];
 
-		GameObject newCat = Instantiate(chosenCat, transform.position, Quaternion.identity) as GameObject;
+		GameObject newCat = Instantiate(chosenCat, transform.position, Quaternion.identity);
 
 		newCat.transform.SetParent(transform.parent);
 	}

@@ -39,11 +39,11 @@ public class CloudMaker : MonoBehaviour {
 		GameObject cloudClone;
 		if( Random.value >= 0.5 )
 		{
-			cloudClone = Instantiate(Cloud, new Vector3(_x,_y,0), Quaternion.identity) as GameObject;
+			cloudClone = Instantiate(Cloud, new Vector3(_x,_y,0), Quaternion.identity);
 		}
 		else
 		{
-			cloudClone = Instantiate(Cloud1, new Vector3(_x,_y,0), Quaternion.identity) as GameObject;
+			cloudClone = Instantiate(Cloud1, new Vector3(_x,_y,0), Quaternion.identity);
 		}
 		
 		// The false keeps the computed position local to this RectTransform.

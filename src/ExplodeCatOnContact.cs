@@ -14,7 +14,7 @@ public class ExplodeCatOnContact : MonoBehaviour {
     private void Start() {
         GameObject explosionPrefab = this.Explosions[Random.Range(0, this.Explosions.Length)];
 
-        explosion = Instantiate(explosionPrefab, this.transform.position, Quaternion.identity) as GameObject;
+        explosion = Instantiate(explosionPrefab, this.transform.position, Quaternion.identity);
         lc = GameObject.Find("LevelController").GetComponent<LevelController>();
     }
 

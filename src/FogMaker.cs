@@ -31,10 +31,10 @@ public class FogMaker : MonoBehaviour {
 
         // The two fog prefabs have even odds.
         if (Random.value >= 0.5) {
-            fog = Instantiate(Fog, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+            fog = Instantiate(Fog, new Vector3(x, y, 0f), Quaternion.identity);
         }
         else {
-            fog = Instantiate(Fog1, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+            fog = Instantiate(Fog1, new Vector3(x, y, 0f), Quaternion.identity);
         }
         // worldPositionStays false makes the random coordinates local to this transform, which
         // matches the centred bounds.

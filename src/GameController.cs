@@ -115,10 +115,10 @@ public class GameController : MonoBehaviour {
 
         // All four tracks persist. Switching music only changes volumes; sources are never started
         // or stopped here.
-        gameMusic = Instantiate(GameMusic) as GameObject;
-        world1Music = Instantiate(World1Music) as GameObject;
-        world2Music = Instantiate(World2Music) as GameObject;
-        world3Music = Instantiate(World3Music) as GameObject;
+        gameMusic = Instantiate(GameMusic);
+        world1Music = Instantiate(World1Music);
+        world2Music = Instantiate(World2Music);
+        world3Music = Instantiate(World3Music);
 
         DontDestroyOnLoad(gameMusic);
         DontDestroyOnLoad(world1Music);

@@ -155,7 +155,7 @@ using System.Xml.Serialization;
             // Entries without a prefab are skipped; only loaded prefabs reach this list.
             if (sceneItem.prefab)
             {
-                GameObject itm = Instantiate(sceneItem.prefab) as GameObject;
+                GameObject itm = Instantiate(sceneItem.prefab);
                 setPos2D(itm, new Vector2(sceneItem.x, sceneItem.y));
 				setRot2D(itm, sceneItem.rot);
                 itm.transform.parent = parentOfXmlItems;
@@ -165,7 +165,7 @@ using System.Xml.Serialization;
 
         foreach (LevelObject.BackgroundObjectStruct bgObject in backgroundObjectsList)
         {
-            GameObject bgItem = Instantiate(bgObject.prefab) as GameObject;
+            GameObject bgItem = Instantiate(bgObject.prefab);
             setPos2D(bgItem, new Vector2(bgObject.x, bgObject.y));
             setRot2D(bgItem, bgObject.rot);
             bgItem.transform.SetParent(parentOfBackgroundObjects);

@@ -74,8 +74,7 @@ public class MaskGenerator : MonoBehaviour
             generator.CreateColliderWithPoints(points);
         }
 
-        Vector2[] meshVertices = new Vector2[points.Length - 1];
-        meshVertices = points;
+        Vector2[] meshVertices = points;
         // Drops the closing point again for the mesh. Five mask points become 6 for the collider
         // and 5 for the mesh.
         Array.Resize(ref meshVertices, meshVertices.Length-1);
