@@ -174,7 +174,7 @@ using System.Xml.Serialization;
 
         // One mask point is made per XML point, in file order, and the mask is generated only
         // after all of them are placed.
-        GameObject maskPointPrefab = Resources.Load("Prefabs/MaskPoint", typeof(GameObject)) as GameObject;
+        GameObject maskPointPrefab = Resources.Load(prefabsFolder + maskPointPrefabName, typeof(GameObject)) as GameObject;
         foreach (LevelObject.PointStruct scenePoint in scenePointsList)
         {
             GameObject sp = Instantiate(maskPointPrefab);
