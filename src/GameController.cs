@@ -63,7 +63,7 @@ public class GameController : MonoBehaviour {
                 PlayerPrefs.SetInt("VIBRATE_SET", 1);
             }
 
-            instance.vibrate = (PlayerPrefs.GetInt("VIBRATE") > 0) ? true : false;
+            instance.vibrate = PlayerPrefs.GetInt("VIBRATE") > 0;
 
             DontDestroyOnLoad(gameObject);
 
